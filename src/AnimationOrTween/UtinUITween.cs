@@ -1,0 +1,53 @@
+using UnityEngine;
+using AnimationOrTween;
+
+
+namespace AnimationOrTween
+{
+
+    public enum Direction
+    {
+        /// <summary>
+        /// These values are signed so that Reverse is -1, Toggle 0 and Forward 1.
+        /// </summary>
+        Reverse  = -1,
+        Toggle   =  0,
+        Forward  =  1,
+    }
+
+    public enum EnableCondition
+    {
+        DoNothing = 0,
+        EnableThenPlay = 1,
+        IgnoreDisabledState = 2,
+    }
+
+    public enum DisableCondition
+    {
+        /// <summary>
+        /// The sign matches Direction, so a condition equals the direction after which the object
+        /// is disabled.
+        /// </summary>
+        DisableAfterReverse = -1,
+        DoNotDisable = 0,
+        DisableAfterForward = 1,
+    }
+
+    public enum Trigger
+    {
+        OnClick,
+        OnHover,
+        OnPress,
+        OnHoverTrue,
+        OnHoverFalse,
+        OnPressTrue,
+        OnPressFalse,
+        OnActivate,
+        OnActivateTrue,
+        OnActivateFalse,
+        OnDoubleClick,
+        OnSelect,
+        OnSelectTrue,
+        OnSelectFalse,
+    }
+}
