@@ -42,6 +42,7 @@ public class khClick : MonoBehaviour {
     public void Click()
     {
         TouchControl.KHDirection = "R";
+        TouchControl.KHOtherDir = "L";
         KHPointSet();
     }
     public void KHPointSet()
