@@ -128,9 +128,11 @@ public class InvEquipment : MonoBehaviour
 
     public InvGameItem Equip(InvGameItem item) { return Replace(item.baseItem.slot, item); }
 
-    /// <summary>Puts the item in the slot and hands back the one it held.</summary>
+    /// <summary>Puts the item in the slot and hands back the one it held; an item made for another
+    /// slot is handed back instead.</summary>
     public InvGameItem Replace(InvBaseItem.Slot slot, InvGameItem item)
     {
+        if (item != null && item.baseItem.slot != slot) return item;
         InvGameItem previous = GetItem(slot);
         equipped[slot] = item;
         return previous;
