@@ -88,7 +88,6 @@ public static class Scene
         GameObject orbit = Go("OrbitObj");
         GameObject target = Go("CameraTarget");
         Camera uiCamera = Add<Camera>("UICamera", null);
-        uiCamera.orthographic = true;
         uiCamera.orthographicSize = 1f;
         UICamera ucam = uiCamera.gameObject.AddComponent<UICamera>();
         Renderer body = Marker("Body", null, new Vector3(0, 100, 0), new Color(0.9f, 0.8f, 0.7f));
