@@ -170,12 +170,11 @@ public class TouchControl : MonoBehaviour {
             oX = POBPoint.eulerAngles.y;
             oY = POBPoint.eulerAngles.x;
             StartCoroutine(SmoothMove(tCollider.transform.position ,Quaternion.Euler(oY, oX, oZ), POBPoint.pOffset, POBPoint.FOV));
-        }
 
-        // POBPoint is dereferenced here even when the null check above failed.
-        foreach (GameObject ruler in POBPoint.ActiveRulers)
-        {
-            if (RulerManager.RulerSet) ruler.SetActive(true);
+            foreach (GameObject ruler in POBPoint.ActiveRulers)
+            {
+                if (RulerManager.RulerSet) ruler.SetActive(true);
+            }
         }
 
         if (!TwinkleR) return;

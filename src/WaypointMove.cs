@@ -66,8 +66,7 @@ public class WaypointMove : MonoBehaviour {
 			iTween.MoveTo(gameObject, iTween.Hash("position", path[currentWaypoint], "axis", "xyz", "time", speed, "easetype", "linear", "oncomplete", "tween"));
 			currentWaypoint += 2;
 		}
-
-		if (currentWaypoint >= path.Length - 2)
+		else
 		{
 			StartCoroutine(TweenEnd(100 * Time.fixedDeltaTime));
 		}

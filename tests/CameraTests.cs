@@ -84,6 +84,10 @@ public class CameraTests : SceneTest
         Near(new Vector3(999, 999, 999), At("TwinkleR"));
         Near(new Vector3(999, 999, 999), At("TwinkleL"));
 
+        TouchControl.oneThis.Reset();
+        TouchControl.oneThis.FocusOn();
+        Near(At("Body"), At("TwinkleR"));
+
         Run("click Zoom");
         Assert.Equal(15f, Camera.main.fieldOfView);
     }

@@ -94,19 +94,19 @@ public class MenuTests : SceneTest
         Assert.Equal(4, first.currentWaypoint);
         Assert.False(first.GetComponent<TrailRenderer>().enabled);
 
-        Run("wait 0.1");
-        Near(first.path[2], first.transform.position);
+        Run("wait 0.2");
+        Near(first.path[4], first.transform.position);
         Assert.True(first.GetComponent<TrailRenderer>().enabled);
 
-        Run("wait 2");
+        Run("wait 2.1");
         Assert.Equal(1, manage.TweenPartNum);
         Assert.Equal(0, first.currentWaypoint);
         Assert.False(first.GetComponent<TrailRenderer>().enabled);
         Assert.Equal(4, second.currentWaypoint);
 
-        Run("wait 2.2");
+        Run("wait 2.3");
         Assert.Equal(0, manage.TweenPartNum);
-        Assert.Equal(4, first.currentWaypoint);
+        Assert.Equal(6, first.currentWaypoint);
     }
 
     [Fact]
