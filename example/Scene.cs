@@ -216,7 +216,7 @@ public static class Scene
                 CombiSubBtn button = Add<CombiSubBtn>(combi[0], group);
                 button.gameObject.AddComponent<UISprite>().spriteName = "MenuSub_Off";
                 button.gameObject.AddComponent<UILabel>().text = language == "Kor" ? combi[1] : language == "Chn" ? combi[2] : combi[0];
-                button.CombiObjs = new[] { Find(points[0].transform, combi[3]), Find(points[0].transform, combi[4]) };
+                button.CombiObjs = new[] { GameObject.Find("Points1/" + combi[3]), GameObject.Find("Points1/" + combi[4]) };
                 button.TwinkleRoot = twinkleCombi.transform;
                 Wire(button.gameObject, button, "ActiveCB");
             }
@@ -326,12 +326,5 @@ public static class Scene
         Label("ChnLabel", tab, chn, false).color = Color.black;
         Add<UISprite>("ColorLine", tab);
         return tab;
-    }
-
-    /// <summary>An object by path below a transform.</summary>
-    static GameObject Find(Transform root, string path)
-    {
-        foreach (string part in path.Split('/')) root = root.FindChild(part);
-        return root.gameObject;
     }
 }
