@@ -19,16 +19,16 @@ public class TouchControl : MonoBehaviour {
     public float ySpeed = 1.2f;
     public float yMinLimit = -100f;
     public float yMaxLimit = 100f;
-    private float camera_distance = 42f;
+    private float camera_fov = 42f;
     public float MaxZoom = 5f;
     /// <summary>
     /// Every write through this property is clamped to MaxZoom..45. Reset and SmoothMove write the
     /// backing field directly and skip the clamp.
     /// </summary>
-    float Camera_distance
+    float Camera_fov
     {
-        get { return camera_distance; }
-        set { camera_distance = Mathf.Clamp (value, MaxZoom, 45f); }
+        get { return camera_fov; }
+        set { camera_fov = Mathf.Clamp (value, MaxZoom, 45f); }
     }
 
     public static float oX = 0f;
@@ -61,7 +61,7 @@ public class TouchControl : MonoBehaviour {
         // The time gates below are static and shared with the NGUI menu scripts, which push them
         // forward so that a UI touch does not also move the camera.
         oneThis = this;
-        camera_distance = 20f;
+        camera_fov = 20f;
         Camera.main.fieldOfView = 20f;
         CameraTarget.position = new Vector3 (0, 140, 0);
         if (GetComponent<Rigidbody>()) GetComponent<Rigidbody>().freezeRotation = true;
@@ -162,16 +162,16 @@ public class TouchControl : MonoBehaviour {
 
     public void FocusOn()
     {
-        KyungHyulPointB POBPoint = tCollider.GetComponent<KyungHyulPointB>();
-        if (POBPoint != null)
+        KyungHyulPointB KHPoint = tCollider.GetComponent<KyungHyulPointB>();
+        if (KHPoint != null)
         {
             // Each point stores the viewing angle it should be seen from. Euler y becomes the
             // horizontal orbit and x the vertical.
-            oX = POBPoint.eulerAngles.y;
-            oY = POBPoint.eulerAngles.x;
-            StartCoroutine(SmoothMove(tCollider.transform.position ,Quaternion.Euler(oY, oX, oZ), POBPoint.pOffset, POBPoint.FOV));
+            oX = KHPoint.eulerAngles.y;
+            oY = KHPoint.eulerAngles.x;
+            StartCoroutine(SmoothMove(tCollider.transform.position ,Quaternion.Euler(oY, oX, oZ), KHPoint.pOffset, KHPoint.FOV));
 
-            foreach (GameObject ruler in POBPoint.ActiveRulers)
+            foreach (GameObject ruler in KHPoint.ActiveRulers)
             {
                 if (RulerManager.RulerSet) ruler.SetActive(true);
             }
@@ -276,9 +276,9 @@ public class TouchControl : MonoBehaviour {
             return;
         }
 
-        // The pan step scales with zoom: at distance 40 a pixel moves twice as far as at 20, so
-        // the pan speed on screen stays roughly even.
-        Move = (Vector3.right * gesture.DeltaMove.x + Vector3.up * gesture.DeltaMove.y) * 0.2f * _LockSpeed * (Mathf.Max(1, Camera_distance) / 20f);
+        // The pan step scales with zoom: at field of view 40 a pixel moves twice as far as at 20,
+        // so the pan speed on screen stays roughly even.
+        Move = (Vector3.right * gesture.DeltaMove.x + Vector3.up * gesture.DeltaMove.y) * 0.2f * _LockSpeed * (Mathf.Max(1, Camera_fov) / 20f);
         MovePosition -= Move;
         nextTapTime = Time.time + 0.25F;
         nextDragTime = Time.time + 0.25f;
@@ -303,10 +303,9 @@ public class TouchControl : MonoBehaviour {
             return;
         }
 
-        // Despite the name, Camera_distance is pushed straight into fieldOfView. Zoom is a FOV
-        // change clamped to MaxZoom..45 degrees, not a dolly move.
-        Camera_distance -= gesture.Delta * Time.fixedDeltaTime * 2.1f * _LockSpeed;
-        Camera.main.fieldOfView = Camera_distance;
+        // Zoom is a FOV change clamped to MaxZoom..45 degrees, not a dolly move.
+        Camera_fov -= gesture.Delta * Time.fixedDeltaTime * 2.1f * _LockSpeed;
+        Camera.main.fieldOfView = Camera_fov;
         nextDragTime = Time.time + 0.25f;
         nextTapTime = Time.time + 0.25F;
         nextTwoFingerDrag = Time.time + 0.25f;
@@ -314,8 +313,8 @@ public class TouchControl : MonoBehaviour {
 
     public void CameraReset()
     {
-        Camera_distance = 15;
-        Camera.main.fieldOfView = Camera_distance;
+        Camera_fov = 15;
+        Camera.main.fieldOfView = Camera_fov;
     }
 
     Vector3 ResetPositionValue;
@@ -325,8 +324,8 @@ public class TouchControl : MonoBehaviour {
         if (!CameraTarget) return;
 
         ResetPositionValue = OrbitObj.transform.position - CameraOrbit.transform.position;
-        // The leash is 8 × max(20, distance), so it is at least 160 units even when zoomed in.
-        float ResetDistance = 8 * Mathf.Max(20, Camera_distance);
+        // The leash is 8 × max(20, field of view), so it is at least 160 units even when zoomed in.
+        float ResetDistance = 8 * Mathf.Max(20, Camera_fov);
 
         #region [카메라 복귀로직]
 
@@ -407,11 +406,11 @@ public class TouchControl : MonoBehaviour {
             CameraTarget.position = Vector3.Lerp(fromPosition, toPosition, fd);
             oRotation = Quaternion.Lerp(fromRotation, toRotation, fd);
             MovePosition = Vector3.Lerp(fromMovePosition, toMovePosition, fd);
-            // The FOV and distance lerp from their current values each frame, so they converge
-            // faster than fd alone. The loop may also end before they reach toFOV exactly, and
+            // The camera's FOV and camera_fov lerp from their current values each frame, so they
+            // converge faster than fd alone. The loop may also end before they reach toFOV exactly, and
             // unlike position and rotation they are not snapped afterwards.
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, toFOV, fd);
-            camera_distance = Mathf.Lerp(camera_distance, toFOV, fd);
+            camera_fov = Mathf.Lerp(camera_fov, toFOV, fd);
             yield return null;
         }
         CameraTarget.position = toPosition;
