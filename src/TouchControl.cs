@@ -125,9 +125,9 @@ public class TouchControl : MonoBehaviour {
         tCollider = gesture.Selection;
         // Every meridian except the midline GV and CV has a parent named like "XX_R" or "XX_L".
         // Index 1 of the split is the side, and a parent name without '_' would throw here.
-        if ((tCollider.transform.parent).name != "GV" && (tCollider.transform.parent).name != "CV")
+        if (tCollider.transform.parent.name != "GV" && tCollider.transform.parent.name != "CV")
         {
-            string[] splitPath = (tCollider.transform.parent).name.Split(new char[] { '_' });
+            string[] splitPath = tCollider.transform.parent.name.Split(new char[] { '_' });
             SelectKHNum = tCollider.GetComponent<KyungHyulPointB>().No;
             SelectKRName = tCollider.GetComponent<KyungHyulPointB>().KRName;
 
@@ -214,7 +214,7 @@ public class TouchControl : MonoBehaviour {
             return;
 	    }
 	
-     	Vector2 mousePosition=(Vector2)Input.mousePosition;
+     	Vector2 mousePosition=Input.mousePosition;
         // A drag that begins over layer 5 (the UI layer) in either camera pushes out all gates.
         // Because the check runs before the gate, that input is suppressed from the next event on.
         Ray ray = Camera.allCameras[0].ScreenPointToRay(mousePosition);
@@ -362,7 +362,7 @@ public class TouchControl : MonoBehaviour {
         // applied in rotated space, so it moves along the screen axes.
         oPosition = CameraTarget.position - CameraOrbit.forward * 300;
         OrbitObj.transform.position = oPosition;
-        CameraOrbit.transform.position = (oPosition) + (oRotation * MovePosition);
+        CameraOrbit.transform.position = oPosition + oRotation * MovePosition;
 
         // Ping-pongs 0..4 at rate 6, a full pulse about every 1.33 s. Both markers use the same
         // value so they stay in sync.

@@ -12,7 +12,7 @@ public class camerainfo : MonoBehaviour {
 	void Update () {
 		if(zoom == true)
 		{
-			_label.text = (Camera.main.fieldOfView).ToString();
+			_label.text = Camera.main.fieldOfView.ToString();
 		}
 		if(X == true)
 		{

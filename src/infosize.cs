@@ -16,7 +16,7 @@ public class infosize : MonoBehaviour {
 	void Start () {
 		if(no1 == true)
 		{
-			gameObject.GetComponent<UILabel>().text = Camera.allCameras[0].GetComponent<Camera>().orthographicSize.ToString();
+			gameObject.GetComponent<UILabel>().text = Camera.allCameras[0].orthographicSize.ToString();
 		}
 		if(no3 == true)
 		{

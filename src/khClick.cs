@@ -65,7 +65,7 @@ public class khClick : MonoBehaviour {
         // of 40 gives 10/40 + 0.02 = 0.27.
         if (transform.parent.childCount > 23 && No > 1)
 		{
-			float scrollValue =(float) No / (float)transform.parent.childCount + 0.02f;
+			float scrollValue = (float)No / transform.parent.childCount + 0.02f;
 			transform.parent.parent.GetComponent<UIScrollView>().SetDragAmount(0, scrollValue, false);
 		}
 		
