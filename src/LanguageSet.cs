@@ -64,7 +64,7 @@ public class LanguageSet : MonoBehaviour {
         TapButtonSet();
         SubBtnSet();
         CombinationTapSet();
-        SebMenuTitleSet();
+        SubMenuTitleSet();
 
     }
     public void EngSet() {
@@ -79,7 +79,7 @@ public class LanguageSet : MonoBehaviour {
         TapButtonSet();
         SubBtnSet();
         CombinationTapSet();
-        SebMenuTitleSet();
+        SubMenuTitleSet();
         
     }
     /// <summary>
@@ -96,7 +96,7 @@ public class LanguageSet : MonoBehaviour {
         TapButtonSet();
         SubBtnSet();
         CombinationTapSet();
-        SebMenuTitleSet();
+        SubMenuTitleSet();
 
     }
 
@@ -188,7 +188,7 @@ public class LanguageSet : MonoBehaviour {
     /// There is nothing to retitle until khClick.CurKRName is set. English titles for LI, SI and TE
     /// go on SubTitleLabel2; every other case uses SubTitleLabel.
     /// </summary>
-    void SebMenuTitleSet() {
+    void SubMenuTitleSet() {
         if (khClick.CurKRName == null) return;
         SubTitleLabel2.color = Color.clear;
         SubTitleLabel.color = Color.white;
