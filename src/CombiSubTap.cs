@@ -22,7 +22,6 @@ public class CombiSubTap : MonoBehaviour {
         // In each grid entry, only the child named after the current language (Kor, Eng or Chn)
         // stays active. An entry without that child throws.
         Transform CombiGrid = CombiMenu.transform.FindChild("Scroll View").FindChild("CombiGrid");
-        string CurTag = transform.FindChild(LanguageSet.Language + "Label").gameObject.GetComponent<UILabel>().text;
         for (int i = 0; i < CombiGrid.childCount; i++) {
             for (int j = 0; j < CombiGrid.GetChild(i).childCount; j++) {
                     CombiGrid.GetChild(i).GetChild(j).gameObject.SetActive(false);
