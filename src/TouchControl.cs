@@ -407,8 +407,8 @@ public class TouchControl : MonoBehaviour {
             oRotation = Quaternion.Lerp(fromRotation, toRotation, fd);
             MovePosition = Vector3.Lerp(fromMovePosition, toMovePosition, fd);
             // The camera's FOV and camera_fov lerp from their current values each frame, so they
-            // converge faster than fd alone. The loop may also end before they reach toFOV exactly, and
-            // unlike position and rotation they are not snapped afterwards.
+            // converge faster than fd alone. The loop may also end before they reach toFOV
+            // exactly, and unlike position and rotation they are not snapped afterwards.
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, toFOV, fd);
             camera_fov = Mathf.Lerp(camera_fov, toFOV, fd);
             yield return null;
